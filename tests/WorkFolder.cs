@@ -13,7 +13,7 @@ namespace LorraVo.Tests
     public abstract class WorkFolder : IDisposable
     {
         private readonly string previous = Environment.CurrentDirectory;
-        protected readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
         protected WorkFolder()
         {
