@@ -7,8 +7,6 @@ namespace LorraVo.Tests
 {
     public class NotesTests : WorkFolder
     {
-        private static readonly string[] Defaults = { "BgColor", "ForeColor", "Font" };
-
         private static string Create()
         {
             return "Notes\\" + Notes.CreateNote();
@@ -22,7 +20,7 @@ namespace LorraVo.Tests
             Assert.Matches(@"^\d{5}\.ynt$", name);
             Assert.True(File.Exists(Path.Combine("Notes", name)));
             string[] note = Notes.GetNote("Notes\\" + name, "BgColor", "ForeColor", "Font", "CreateTime", "LastEditTime");
-            string[] defaults = (string[])Defaults.Clone();
+            string[] defaults = { "BgColor", "ForeColor", "Font" };
             YConfig.GetSettings("DefaultSettings", ref defaults);
             Assert.StartsWith(@"{\rtf", note[0]);
             Assert.Equal(defaults, new[] { note[1], note[2], note[3] });

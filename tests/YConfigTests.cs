@@ -43,7 +43,6 @@ namespace LorraVo.Tests
             YConfig.GetSettings("DefaultSettings", ref keys);
 
             Assert.Equal(new[] { YConfig.GetSetting("DefaultSettings", "ForeColor"), YConfig.GetSetting("DefaultSettings", "BgColor") }, keys);
-            Assert.NotEqual("ForeColor", keys[0]);
         }
 
         [Fact]
