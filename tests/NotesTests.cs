@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using LorraVo.YNotes;
 using Xunit;
 
@@ -10,6 +11,13 @@ namespace LorraVo.Tests
         private static string Create()
         {
             return "Notes\\" + Notes.CreateNote();
+        }
+
+        private static T Within<T>(Func<T> call)
+        {
+            Task<T> task = Task.Run(call);
+            Assert.True(task.Wait(5000), "the call did not return");
+            return task.Result;
         }
 
         [Fact]
@@ -52,6 +60,23 @@ namespace LorraVo.Tests
             Assert.Equal("", note[2]);
             Assert.Equal(Notes.GetSetting(file, "ForeColor"), note[1]);
             Assert.Throws<NullReferenceException>(() => Notes.GetSetting(file, "Missing"));
+        }
+
+        [Fact]
+        public void ANoteCutOffBeforeTheSeparatorIsReadToItsEndAndRewrittenWhole()
+        {
+            string file = Create();
+            Action cut = () => File.WriteAllText(file, "<Settings><ForeColor>Red</ForeColor><LastEditTime /></Settings>\n");
+
+            cut();
+            Assert.Equal(new[] { "", "Red" }, Within(() => Notes.GetNote(file, "ForeColor")));
+            Assert.Equal("", Within(() => Notes.GetNoteContent(file)));
+            Assert.Equal("Red", Within(() => Notes.GetSetting(file, "ForeColor")));
+            Assert.Equal(@"{\rtf1 saved}", Within(() => { Notes.SaveNote(file, @"{\rtf1 saved}"); return Notes.GetNoteContent(file); }));
+            cut();
+            Assert.Equal("Blue", Within(() => { Notes.SaveNoteSetting(file, "ForeColor", "Blue"); return Notes.GetSetting(file, "ForeColor"); }));
+            cut();
+            Assert.Equal("Shopping", Within(() => { Notes.AddNoteSetting(file, "Title", "Shopping"); return Notes.GetSetting(file, "Title"); }));
         }
 
         [Fact]

@@ -59,7 +59,8 @@ namespace LorraVo
         /// <param name="vk">热键对应的按键</param>
         /// <param name="modifiers">与Ctrl, Shift, Alt, Windows是否构成组合键
         /// </param>
-        public static void RegHotKey(IntPtr hWnd, int id, Keys vk, params bool[] modifiers)
+        /// <returns>操作结果</returns>
+        public static bool RegHotKey(IntPtr hWnd, int id, Keys vk, params bool[] modifiers)
         {
             // Starting from None means a call with all flags false registers the bare key.
             KeyModifiers kM = KeyModifiers.None;
@@ -86,9 +87,7 @@ namespace LorraVo
                 kM |= KeyModifiers.Windows;
             }
 
-            // The success result is not returned, so a failed registration goes unnoticed by the
-            // caller.
-            WinHotKey.RegisterHotKey(hWnd, id, kM, vk);
+            return WinHotKey.RegisterHotKey(hWnd, id, kM, vk);
         }
        
     }

@@ -14,9 +14,9 @@ namespace LorraVo.YNotes
 			StreamReader r = new StreamReader (fileName);
 			string config = "";
 			string l = r.ReadLine ();
-			// The separator line must be matched exactly. If it is missing, ReadLine returns null
-			// at end of file, which never equals the separator, so this loop never ends.
-			while (l != "$%YNotesSplit%$") {
+			// The separator line must be matched exactly. If it is missing, the loop stops at the
+			// end of the file, where ReadLine returns null.
+			while (l != "$%YNotesSplit%$" && l != null) {
 				config += l + "\n";
 				l = r.ReadLine ();
 			}
@@ -88,6 +88,7 @@ namespace LorraVo.YNotes
 			_text.Font = (Font)new FontConverter ().ConvertFromString (YConfig.GetSetting ("DefaultSettings", "Font"));
 			_text.ForeColor = (Color)new ColorConverter ().ConvertFromString (YConfig.GetSetting ("DefaultSettings", "ForeColor"));
 			string _rtf = _text.Rtf;
+			_text.Dispose ();
 			// The settings are re-wrapped in a Settings root so that readers can select
 			// "Settings/..." whatever the root of Config.xml is named.
 			string _content = "<Settings>\n" + n_settings.InnerXml + "\n</Settings>\n$%YNotesSplit%$\n" + _rtf;
@@ -105,7 +106,7 @@ namespace LorraVo.YNotes
 			StreamReader sr = new StreamReader (fileName);
 			string config = "";
 			string c = sr.ReadLine ();
-			while (c != "$%YNotesSplit%$") {
+			while (c != "$%YNotesSplit%$" && c != null) {
 				config += c + "\n";
 				c = sr.ReadLine (); 
 			}
@@ -139,7 +140,7 @@ namespace LorraVo.YNotes
 			// ReadLine runs before the check, so the first line can also be the separator.
 			do {  
 				c = sr.ReadLine ();
-			} while(c != "$%YNotesSplit%$");
+			} while(c != "$%YNotesSplit%$" && c != null);
 			string content = sr.ReadToEnd (); 
 			sr.Close ();
 			return content;
@@ -155,7 +156,7 @@ namespace LorraVo.YNotes
 			StreamReader sr = new StreamReader (fileName);
 			string config = "";
 			string c = sr.ReadLine ();
-			while (c != "$%YNotesSplit%$") {
+			while (c != "$%YNotesSplit%$" && c != null) {
 				config += c + "\n";
 				c = sr.ReadLine (); 
 			}
@@ -176,7 +177,7 @@ namespace LorraVo.YNotes
 			StreamReader sr = new StreamReader (fileName);
 			string config = "";
 			string c = sr.ReadLine ();
-			while (c != "$%YNotesSplit%$") {
+			while (c != "$%YNotesSplit%$" && c != null) {
 				config += c + "\n";
 				c = sr.ReadLine (); 
 			}
@@ -197,7 +198,7 @@ namespace LorraVo.YNotes
 			StreamReader r = new StreamReader (fileName);
 			string config = "";
 			string l = r.ReadLine ();
-			while (l != "$%YNotesSplit%$") {
+			while (l != "$%YNotesSplit%$" && l != null) {
 				config += l + "\n";
 				l = r.ReadLine ();
 			}
