@@ -17,12 +17,11 @@ namespace LorraVo
 			// The array grows by five slots at a time, only when full.
 			if(length == reminds.Length)
 			{
-				YRemindType[] old = (YRemindType[])this.reminds.Clone();
+				YRemindType[] old = this.reminds;
 				this.reminds = new YRemindType[length+5];
 				for(int i = 0; i < length; i++) reminds[i] = old[i];
 			}
-			YRemindType yr = new YRemindType(dt,file);
-			reminds[length] = yr;
+			reminds[length] = new YRemindType(dt,file);
 			length++;
 		}
 		public void Delete(string file)
